@@ -58,6 +58,8 @@ public class AdNetwork : MonoBehaviour
 	
 
 	
+	public delegate void Rewarded_video_delegate(bool val, string name);
+
 	public static event Rewarded_video_delegate Rewarded_ad_Announcements;
 	
 	

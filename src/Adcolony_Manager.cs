@@ -29,6 +29,7 @@ public class Adcolony_Manager : MonoBehaviour {
 
 	public void Event_Handlers()
 	{
+		AdNetwork.Event_Handlers_Adcolony();
 	}
 
 

@@ -14,9 +14,18 @@ public class MainMenu_ : MonoBehaviour {
     public Sprite SoundOn;
     public Sprite SoundOff;
     public AudioSource[] audioSources;
+    static bool adNetworkLoaded;
 
     void Start()
     {
+        // The ad networks are set up once, on the first visit: loadAdNetwork attaches its AdColony
+        // handlers again on every call.
+        if (!adNetworkLoaded)
+        {
+            AdNetwork.loadAdNetwork();
+            adNetworkLoaded = true;
+        }
+
         // A first launch has no Sound value; defaulting to "On" lets the toggles on every screen
         // work, since they only handle "On" and "Off".
         if (PlayerPrefs.GetString("Sound").Equals(string.Empty))
@@ -85,7 +94,7 @@ public class MainMenu_ : MonoBehaviour {
 
     public void SendFeedbackMail() 
     {
-		
+		Application.OpenURL("mailto:?subject=" + System.Uri.EscapeDataString("Feedback: " + AdNetwork.PACKAGE_NAME));
     }
 
     public void back()
