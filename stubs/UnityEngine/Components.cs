@@ -310,6 +310,9 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string path) { return new Texture2D { name = path }; }
+
+		/// <summary>Every live object of the type, active or not (GameObjects only here).</summary>
+		public static Object[] FindObjectsOfTypeAll(Type type) { return Engine.objects.ToArray(); }
 	}
 }
 

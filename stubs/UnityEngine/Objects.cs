@@ -74,6 +74,7 @@ namespace UnityEngine
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = original.CloneTree(parent, map);
+			copy.name = original.name + "(Clone)";
 			foreach (Object o in map.Values)
 			{
 				Component c = o as Component;
@@ -184,6 +185,16 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c)) return c;
 			}
 			return null;
+		}
+
+		public T[] GetComponents<T>() where T : class
+		{
+			List<T> found = new List<T>();
+			foreach (Component c in components)
+			{
+				if (c is T) found.Add(c as T);
+			}
+			return found.ToArray();
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
