@@ -184,10 +184,10 @@ public class InGameState_Script : MonoBehaviour {
 	/// <summary>
 	/// A free ball over a goal line: a goal between the posts and under the bar; elsewhere a corner
 	/// when the defending side touched it last, else a goal kick. A ball over a side line stops on
-	/// that line.
+	/// that line. Nothing is ruled while the clock stands for a cutscene or after full time.
 	/// </summary>
 	public void Check_Ball_Out(){
-		if(sphere.owner != null)
+		if(sphere.owner != null || !animationController.scorerTime.enabled)
 			return;
 		Vector3 ball = sphere.transform.position;
 		Rigidbody body = sphere.GetComponent<Rigidbody>();
