@@ -12,7 +12,6 @@ public static class Program
 	{
 		Scenes.Register();
 		Engine.Load("Home");
-		Engine.Step();
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -28,19 +27,24 @@ public static class Program
 		}
 	}
 
-	/// <summary>Carries out one command and says what it did.</summary>
+	static int framedLoads;
+
+	/// <summary>Carries out one command and says what it did. A scene just loaded runs its first
+	/// frame before any command but set, which may still change it as the inspector would.</summary>
 	public static string Run(string line)
 	{
 		string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return "";
+		if (w[0] != "set" && framedLoads != Engine.Loads)
+		{
+			framedLoads = Engine.Loads;
+			Engine.Step();
+		}
 		switch (w[0])
 		{
 			case "tap":
 				Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null);
-				// A scene loaded at the end of this frame is shown after its first frame.
-				int loads = Engine.Loads;
 				Engine.Step();
-				if (Engine.Loads != loads) Engine.Step();
 				return "> tapped " + w[1] + "." + w[2];
 			case "wait":
 				Engine.Run(Number(w[1]));

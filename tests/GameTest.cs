@@ -44,7 +44,7 @@ public abstract class GameTest : IDisposable
 	protected static void Open(string scene)
 	{
 		Engine.Load(scene);
-		Engine.Step();
+		Program.Run("wait 0");
 	}
 
 	protected static void Run(params string[] commands)

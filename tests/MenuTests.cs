@@ -28,7 +28,7 @@ public class MenuTests : GameTest
 		Assert.False(Get<AudioSource>("Music").enabled);
 		Run("tap MainMenu PlayButton_OnClickListener", "wait 1");
 		Assert.False(Get<AudioSource>("Music").enabled);
-		Run("tap ModeSelection ModeSelection_Btn QuickPlay");
+		Run("tap ModeSelection ModeSelection_Btn QuickPlay", "wait 0");
 		Assert.Equal("SoundOff", Get<Image>("SoundOnOff").sprite.name);
 		Assert.False(Get<AudioSource>("Music").enabled);
 		Run("tap Final_Selection soundOnOff");
