@@ -90,6 +90,8 @@ public class PointTable : MonoBehaviour {
 	}
 	public	void	showMap()
 	{
+		// Start reads round only for mode 0, so the button loads it as showPointTable does.
+		round = PlayerPrefs.GetInt("round");
 		// The map is allowed either once the group stage is over (three matches in round 1) or in
 		// a knockout round that has no group matches counted.
 		if(round == 1 && PlayerPrefs.GetInt("groupStage") == 3 || round>1 && PlayerPrefs.GetInt("groupStage") == 0)

@@ -134,7 +134,8 @@ public class WorldCup_TeamSelection : MonoBehaviour
                 PlayerPrefs.SetInt("round", PlayerPrefs.GetInt("round") - 1);
             }
 
-            PlayerPrefs.SetString("Game", "UnComplete");
+            // Rolled back once: the next Worldcup call marks the replay in progress again.
+            PlayerPrefs.SetString("Game", "Complete");
         }
         Previous_TeamSelection_Button.interactable = false;
         // Default countries until a team is picked; Continue_WorldCup may overwrite the player's
@@ -391,8 +392,9 @@ public class WorldCup_TeamSelection : MonoBehaviour
             case 2:
                 // Random.Range(0, Length - 2) with four teams draws 0 or 1, so each other group
                 // sends one of the two teams that loadPreviousRound moved to the front into
-                // "round2"; the player's group adds nothing in round 2.
-                Player_Match(playerGroup, 1, playerGroup.Length);
+                // "round2"; the player meets the other of its group's two, and the player's group
+                // adds nothing in round 2.
+                Player_Match(playerGroup, 1, playerGroup.Length - 2);
                 Simulate_Match(GroupA, 0, GroupA.Length - 2, "round2", 1, 0);
                 Simulate_Match(GroupB, 0, GroupB.Length - 2, "round2", 1, 0);
                 Simulate_Match(GroupC, 0, GroupC.Length - 2, "round2", 1, 0);
