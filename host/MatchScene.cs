@@ -80,16 +80,23 @@ public static partial class Scenes
 		hud.animationController = cutscenes;
 	}
 
-	static void OutfieldPlayer(string name, string tag, Vector3 place, Player_Script.TypePlayer type, Transform goal, Sphere sphere, InGameState_Script inGame, Slider stamina, Slider shotBar)
+	/// <summary>A player's body facing the centre spot: its clips and a capsule of that reach.</summary>
+	static GameObject Body(string name, string tag, Vector3 place, string[] clips, float[] lengths, float reach)
 	{
 		GameObject go = New(name, null);
 		go.tag = tag;
 		go.transform.position = place;
 		go.transform.LookAt(new Vector3(0, 0, 0));
-		Clips(go, PlayerClips, PlayerClipLengths);
+		Clips(go, clips, lengths);
 		CapsuleCollider body = go.AddComponent<CapsuleCollider>();
 		body.center = new Vector3(0, 0.5f, 0);
-		body.radius = 0.6f;
+		body.radius = reach;
+		return go;
+	}
+
+	static void OutfieldPlayer(string name, string tag, Vector3 place, Player_Script.TypePlayer type, Transform goal, Sphere sphere, InGameState_Script inGame, Slider stamina, Slider shotBar)
+	{
+		GameObject go = Body(name, tag, place, PlayerClips, PlayerClipLengths, 0.6f);
 		Player_Script player = go.AddComponent<Player_Script>();
 		player.Name = name;
 		player.type = type;
@@ -107,14 +114,7 @@ public static partial class Scenes
 	/// <summary>A keeper on its goal line (side -1 the -z goal) and its penalty-area trigger.</summary>
 	static GoalKeeper_Script Keeper(string name, string tag, float side, Sphere sphere, InGameState_Script inGame)
 	{
-		GameObject go = New(name, null);
-		go.tag = tag;
-		go.transform.position = new Vector3(0, 0, side * (InGameState_Script.HALF_LENGTH - 1));
-		go.transform.LookAt(new Vector3(0, 0, 0));
-		Clips(go, new[] { "rest", "running" }, new[] { 2f, 0.7f });
-		CapsuleCollider body = go.AddComponent<CapsuleCollider>();
-		body.center = new Vector3(0, 0.5f, 0);
-		body.radius = 1.0f;
+		GameObject go = Body(name, tag, new Vector3(0, 0, side * (InGameState_Script.HALF_LENGTH - 1)), new[] { "rest", "running" }, new[] { 2f, 0.7f }, 1.0f);
 		GoalKeeper_Script keeper = go.AddComponent<GoalKeeper_Script>();
 		keeper.sphere = sphere;
 		keeper.inGame = inGame;
