@@ -84,7 +84,6 @@ namespace UnityEngine
 	{
 		Dictionary<string, int> integers = new Dictionary<string, int>();
 		public void SetInteger(string name, int value) { integers[name] = value; }
-		public int GetInteger(string name) { int v; integers.TryGetValue(name, out v); return v; }
 	}
 
 	public class Rigidbody : Component
@@ -206,12 +205,11 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 
+	/// <summary>Sound is not played here; enabled is what the sound toggles change.</summary>
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public AudioClip lastPlayed;
-		public void PlayOneShot(AudioClip clip) { if (isActiveAndEnabled) lastPlayed = clip; }
-		public void Stop() { lastPlayed = null; }
+		public void PlayOneShot(AudioClip clip) { }
+		public void Stop() { }
 	}
 
 	public class GUITexture : Behaviour
