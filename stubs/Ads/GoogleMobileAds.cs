@@ -70,15 +70,14 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class InterstitialAd
+	/// <summary>A full-screen ad: a request loads it at once, and showing it uses it up.</summary>
+	public abstract class FullScreenAd
 	{
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		bool loaded;
 
-		public InterstitialAd(string adUnitId) { }
-
-		public void LoadAd(AdRequest request)
+		protected void Load()
 		{
 			loaded = true;
 			if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
@@ -90,37 +89,36 @@ namespace GoogleMobileAds.Api
 		{
 			if (!loaded) return;
 			loaded = false;
-			Console.WriteLine("[AdMob] interstitial shown");
+			Console.WriteLine("[AdMob] " + Kind + " shown");
 			if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
+			Played();
 			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
+
+		protected abstract string Kind { get; }
+		protected virtual void Played() { }
 	}
 
-	public class RewardBasedVideoAd
+	public class InterstitialAd : FullScreenAd
+	{
+		public InterstitialAd(string adUnitId) { }
+		public void LoadAd(AdRequest request) { Load(); }
+		protected override string Kind { get { return "interstitial"; } }
+	}
+
+	public class RewardBasedVideoAd : FullScreenAd
 	{
 		public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
-		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed, OnAdLeavingApplication;
-		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdStarted;
 		public event EventHandler<Reward> OnAdRewarded;
-		bool loaded;
 
-		public void LoadAd(AdRequest request, string adUnitId)
+		public void LoadAd(AdRequest request, string adUnitId) { Load(); }
+		protected override string Kind { get { return "rewarded video"; } }
+
+		protected override void Played()
 		{
-			loaded = true;
-			if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
-		}
-
-		public bool IsLoaded() { return loaded; }
-
-		public void Show()
-		{
-			if (!loaded) return;
-			loaded = false;
-			Console.WriteLine("[AdMob] rewarded video shown");
-			if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
 			if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
 			if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 1 });
-			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
 	}
 }
