@@ -60,7 +60,15 @@ public static class Program
 				return "> " + w[1] + " = " + w[2];
 			case "touch":
 				if (w[1] == "none") Input.ClearTouches();
-				else Input.SetTouch(Number(w[1]), Number(w[2]), (TouchPhase)Enum.Parse(typeof(TouchPhase), w[3], true));
+				else
+				{
+					Touch[] touches = new Touch[(w.Length - 1) / 3];
+					for (int i = 0; i < touches.Length; i++)
+					{
+						touches[i] = new Touch { position = new Vector2(Number(w[3 * i + 1]), Number(w[3 * i + 2])), phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[3 * i + 3], true) };
+					}
+					Input.SetTouches(touches);
+				}
 				return "> touch " + string.Join(" ", w, 1, w.Length - 1);
 			case "set":
 				Set(w[1], w[2], w[3]);

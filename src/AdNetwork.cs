@@ -370,7 +370,9 @@ public class AdNetwork : MonoBehaviour
 		AdColony.Ads.OnClosed += delegate(AdColony.InterstitialAd ad_)
 		{
 			Debug.Log("AdColony.Ads.OnClosed called, expired: " + ad_.Expired);
-			IsAdAvailable = false;
+			// A replacement that loaded while this ad played stays available.
+			if(Ad == ad_)
+				IsAdAvailable = false;
 
 			Debug.Log("closeeee----"+ad_.ZoneId);
 		};
@@ -505,7 +507,7 @@ public class AdNetwork : MonoBehaviour
 		Debug.Log ("showCal");
 		var options = new ShowOptions { resultCallback = AdCallbackhandler_Unity };
 		
-		if (Advertisement.IsReady())
+		if (Advertisement.IsReady("rewardedVideo"))
 		{
 			Advertisement.Show("rewardedVideo", options);
 		}
@@ -576,7 +578,7 @@ public class AdNetwork : MonoBehaviour
 		Debug.Log ("showCal");
 		var options = new ShowOptions { resultCallback = AdCallbackhandler_Unity };
 		
-		if (Advertisement.IsReady())
+		if (Advertisement.IsReady("rewardedVideo"))
 		{
 			Advertisement.Show("rewardedVideo", options);
 		}

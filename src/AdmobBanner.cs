@@ -21,19 +21,16 @@ public class AdmobBanner : MonoBehaviour {
 		get
 		{
 			if (_instance == null) {
-				// An instance found already in the scene this way has not run InstentiateBanner,
-				// so bannerView stays null until it is set some other way.
 				_instance = FindObjectOfType (typeof(AdmobBanner)) as AdmobBanner;
 				//tell unity not to destroy this object when loading a newscene
 				
 				if (_instance == null) {
 					GameObject AdmobBanner = new GameObject ("_admobbanner");
 					// Made persistent before the component is added, so Awake sees _instance still
-					// null and keeps this object.
+					// null, keeps this object and creates its banner.
 					DontDestroyOnLoad (AdmobBanner);
 					
 					_instance = AdmobBanner.AddComponent<AdmobBanner> ();
-					_instance.InstentiateBanner ();
 				}
 				
 			}
@@ -51,6 +48,7 @@ public class AdmobBanner : MonoBehaviour {
 			_instance = this;
 			//tell unity not to destroy this object when loading a new scene
 			DontDestroyOnLoad (this);
+			InstentiateBanner ();
 			
 		} else {
 			if (this != _instance) 

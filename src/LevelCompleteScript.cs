@@ -133,7 +133,7 @@ public class LevelCompleteScript : MonoBehaviour
         Application.OpenURL(AdNetwork.rateUsLink());
         
         
-        // The "rate" key is only written here.
+        // Manage_Rate_Us reads the "rate" key and stops prompting.
         PlayerPrefs.SetInt("rate", 1);
         PlayerPrefs.Save();
         RateDialog.SetActive(false);
@@ -148,12 +148,12 @@ public class LevelCompleteScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The counter alternates 0 and 1, so the prompt appears on every second call; any other stored
-    /// value leaves both panels as they are.
+    /// The counter alternates 0 and 1, so the prompt appears on every second call until the player
+    /// has rated ("rate" 1); any other stored value leaves both panels as they are.
     /// </summary>
     void Manage_Rate_Us()
     {
-        switch (PlayerPrefs.GetInt("Rate_us_bool_manager"))
+        switch (PlayerPrefs.GetInt("rate") == 1 ? 1 : PlayerPrefs.GetInt("Rate_us_bool_manager"))
         {
             case 0:
                 RateDialog.SetActive(true);

@@ -453,8 +453,7 @@ public class Player_Script : MonoBehaviour {
 				inputSteer = targetTransform.x/targetTransform.magnitude;
 				if(inputSteer == 0 && targetTransform.z<0)
 					inputSteer = 10;
-				// Only positive steer rotates, so these players turn one way only.
-				if(inputSteer>0)
+				if(inputSteer!=0)
 					transform.Rotate(0.0f,inputSteer*initialDisplacement,0.0f);
 				
 				if(targetTransform.magnitude < 1.5f){

@@ -31,9 +31,8 @@ public class TeamSelection : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Previous_TeamSelection_Button.interactable=false;
-		Worldcup_TeamSelection();
-		// These defaults are written after Worldcup_TeamSelection, so in quick play they replace
-		// the first choice until the player moves to another team.
+		// Defaults for the other modes; in quick play Worldcup_TeamSelection then records the team
+		// shown first.
 		if(localOrVisit == "Local")
 		{
 		Selected_country_Player = "Brazil";
@@ -42,6 +41,7 @@ public class TeamSelection : MonoBehaviour {
 		{
 		Selected_country_Opponent = "Argentina";
 		}
+		Worldcup_TeamSelection();
 
 	}
 	public	void	Next_Team_Selection(){

@@ -103,16 +103,21 @@ public class WorldCup_TeamSelection : MonoBehaviour
         }
 
         // Worldcup increments groupStage or round when continuing, so without this rollback the
-        // next continue would move past the match left unfinished. Round 1 lowers groupStage and
-        // clears "round1", rounds 2 to 4 clear their own string and lower "round", and any other
-        // value changes nothing.
+        // next continue would move past the match left unfinished. Round 1 lowers groupStage (or
+        // "round" in knockout) and clears "round1", rounds 2 to 4 clear their own string and lower
+        // "round", and any other value changes nothing.
         if (PlayerPrefs.GetString("Game").Equals("UnComplete"))
         {
 
             int currentRound = PlayerPrefs.GetInt("round");
             if (currentRound == 1)
             {
-                PlayerPrefs.SetInt("groupStage", PlayerPrefs.GetInt("groupStage") - 1);
+                // Knockout has no group stage: lowering "round" makes the next continue play the
+                // opener again.
+                if (Knockout)
+                    PlayerPrefs.SetInt("round", PlayerPrefs.GetInt("round") - 1);
+                else
+                    PlayerPrefs.SetInt("groupStage", PlayerPrefs.GetInt("groupStage") - 1);
                 PlayerPrefs.SetString("round1", string.Empty);
             }
 
@@ -792,6 +797,8 @@ public class WorldCup_TeamSelection : MonoBehaviour
             int tempPoint=roundHistory.ToCharArray()[4]-48;
 
             if(tempPoint>maxPoint){
+                max2Point=maxPoint;
+                max2Round=maxRound;
                 maxPoint=tempPoint;
                 maxRound=roundtemp;
             }

@@ -114,5 +114,19 @@ public class AdsTests : GameTest
 		Assert.Contains("[Chartboost] interstitial shown", printed);
 		Run("tap Adcolony_Manager RequestAd_Interstitial", "tap Adcolony_Manager PlayAd_Adc_Interstitial");
 		Assert.Contains("[AdColony] interstitial shown", Printed());
+		// The replacement asked for on opening arrives before the ad is closed, and stays held.
+		Run("wait 0.1", "tap Adcolony_Manager PlayAd_Adc_Interstitial");
+		Assert.Contains("[AdColony] interstitial shown", Printed());
+	}
+
+	[Fact]
+	public void A_banner_placed_in_a_scene_shows_and_hides()
+	{
+		new GameObject("AdmobBanner").AddComponent<AdmobBanner>();
+		AdNetwork.showAdMob();
+		AdNetwork.hideAdmob();
+		string printed = Printed();
+		Assert.Contains("[AdMob] banner shown", printed);
+		Assert.Contains("[AdMob] banner hidden", printed);
 	}
 }

@@ -77,6 +77,37 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
+	public void A_shot_held_on_the_touch_button_fires_while_another_finger_is_down()
+	{
+		KickOff();
+		Run("wait 2");
+		GameObject player = ball.inputPlayer;
+		player.transform.position = new Vector3(25, 0, -30);
+		ball.owner = player;
+		Run("touch 730 90 Stationary 100 300 Moved", "wait 0.5");
+		Assert.True(ball.timeShootButtonPressed > 0.4f);
+		Run("touch 100 300 Moved 730 90 Ended", "wait 0.1", "touch none", "wait 0.4");
+		Assert.Null(ball.owner);
+		Assert.True(ball.GetComponent<Rigidbody>().velocity.magnitude > 10);
+	}
+
+	[Fact]
+	public void A_teammate_in_automatic_movement_turns_toward_its_aim_on_the_left()
+	{
+		KickOff();
+		Run("wait 1");
+		GameObject owner = ball.inputPlayer, mate = Program.Find(ball.inputPlayer.name == "Player3" ? "Player2" : "Player3", false);
+		Player_Script script = mate.GetComponent<Player_Script>();
+		script.state = Player_Script.Player_State.MOVE_AUTOMATIC;
+		mate.transform.position = script.initialPosition;
+		mate.transform.rotation = Quaternion.identity;
+		owner.transform.position = ball.transform.position = script.initialPosition + new Vector3(-30, 0, 0);
+		ball.owner = owner;
+		Engine.Step();
+		Assert.True(mate.transform.forward.x < -0.1f);
+	}
+
+	[Fact]
 	public void A_free_ball_between_the_posts_is_a_goal_for_the_side_attacking_that_goal()
 	{
 		KickOff();
@@ -166,7 +197,7 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
-	public void Level_complete_panel_prompts_for_a_rating_every_second_time_and_goes_on()
+	public void Level_complete_panel_prompts_for_a_rating_every_second_time_until_rated_and_goes_on()
 	{
 		KickOff();
 		Printed();
@@ -188,7 +219,8 @@ public class MatchTests : GameTest
 		Assert.Equal("Select_Team", Engine.CurrentScene);
 		Open("Football_Match");
 		Run("tap GameController LevelFailed");
-		Assert.True(Active("RateDialog"));
+		// Rated already, so the third match does not ask again.
+		Assert.False(Active("RateDialog"));
 		Assert.True(Program.Find("GameOverText", false).activeSelf);
 		Run("tap LevelComplete homeButton_OnClickListener");
 		Assert.Equal("Home", Engine.CurrentScene);

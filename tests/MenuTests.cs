@@ -107,6 +107,23 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void Quick_play_keeps_the_teams_shown_first()
+	{
+		PlayerPrefs.SetString("Mode", "QuickPlay");
+		Engine.Load("Select_Team");
+		TeamSelection[] carousels = { Get<TeamSelection>("LocalTeam"), Get<TeamSelection>("VisitTeam") };
+		foreach (TeamSelection carousel in carousels)
+		{
+			carousel.national_Flag[carousel.current_Team_Index].gameObject.SetActive(false);
+			carousel.current_Team_Index -= 4;
+			carousel.national_Flag[carousel.current_Team_Index].gameObject.SetActive(true);
+		}
+		Run("wait 0", "tap Final_Selection Final_Selection");
+		Assert.Equal(carousels[0].national_Flag[12].nameTeam, PlayerPrefs.GetString("Local"));
+		Assert.Equal(carousels[1].national_Flag[8].nameTeam, PlayerPrefs.GetString("Visit"));
+	}
+
+	[Fact]
 	public void Back_on_team_selection_goes_home()
 	{
 		Open("Select_Team");

@@ -161,6 +161,7 @@ public class TournamentTests : GameTest
 	[Theory]
 	[InlineData("33009", "31023", "31023", "30030", "E1E2")]
 	[InlineData("30103", "33009", "32016", "32016", "E2E3")]
+	[InlineData("22006", "33009", "00000", "00000", "E2E1")]
 	public void The_two_best_points_go_through_ties_to_the_earlier(string e1, string e2, string e3, string e4, string through)
 	{
 		Open("TeamSelection");
@@ -168,6 +169,9 @@ public class TournamentTests : GameTest
 		PlayerPrefs.SetString("round1", "A1A2");
 		Get<PointTable>("PointTable").pointToResult();
 		Assert.Equal("A1A2" + through, PlayerPrefs.GetString("round1"));
+		PlayerPrefs.SetString("round1", "");
+		Get<WorldCup_TeamSelection>("WorldCup_TeamSelection").pointToResult();
+		Assert.Equal(through, PlayerPrefs.GetString("round1"));
 	}
 
 	[Fact]
@@ -232,6 +236,20 @@ public class TournamentTests : GameTest
 		Play("LevelCompleted");
 		Assert.Equal("Costa Rica", PlayerPrefs.GetString("Visit"));
 		Assert.Equal("22006", PlayerPrefs.GetString("E1"));
+	}
+
+	[Fact]
+	public void An_unfinished_knockout_opener_is_played_again()
+	{
+		ToTeamSelection();
+		Run("set WorldCup_TeamSelection Knockout true");
+		Play("LevelFailed");
+		Next();
+		Run("set WorldCup_TeamSelection Knockout true", "tap WorldCup_TeamSelection Worldcup", "tap Final_Selection Back_Button");
+		Run("tap MainMenu PlayButton_OnClickListener", "wait 1", "tap ModeSelection ModeSelection_Btn WorldCup", "set WorldCup_TeamSelection Knockout true", "tap Final_Selection WorldCup_Selection Old");
+		Play("LevelCompleted");
+		Assert.Equal(1, PlayerPrefs.GetInt("round"));
+		Assert.Equal(32, PlayerPrefs.GetString("round1").Length);
 	}
 
 	[Fact]

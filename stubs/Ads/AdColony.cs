@@ -1,5 +1,6 @@
 // Stand-in for the AdColony SDK: Configure registers zones, a request is answered on the next
-// frame as from a network, and a shown ad prints one line and raises the SDK's events.
+// frame as from a network, and a shown ad prints one line and raises the SDK's events; the viewer
+// closes it on the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -72,7 +73,7 @@ namespace AdColony
 			Console.WriteLine("[AdColony] " + (ad.Rewarded ? "rewarded video" : "interstitial") + " shown");
 			if (OnOpened != null) OnOpened(ad);
 			if (ad.Rewarded && OnRewardGranted != null) OnRewardGranted(ad.ZoneId, true, "coins", 1);
-			if (OnClosed != null) OnClosed(ad);
+			Engine.Later(delegate { if (OnClosed != null) OnClosed(ad); });
 		}
 	}
 }

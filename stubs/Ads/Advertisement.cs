@@ -15,6 +15,7 @@ namespace UnityEngine.Advertisements
 	{
 		public static bool ready = true;
 		public static bool IsReady() { return ready; }
+		public static bool IsReady(string placementId) { return ready; }
 		public static void Show() { Show("video", null); }
 
 		public static void Show(string placement, ShowOptions options)

@@ -243,7 +243,7 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value) { axes[name] = Mathf.Clamp(value, -1, 1); }
 		public static void Press(string button) { if (held.Add(button)) down.Add(button); }
 		public static void Release(string button) { if (held.Remove(button)) up.Add(button); }
-		public static void SetTouch(float x, float y, TouchPhase phase) { current = new[] { new Touch { position = new Vector2(x, y), phase = phase } }; }
+		public static void SetTouches(Touch[] touches) { current = touches; }
 		public static void ClearTouches() { current = new Touch[0]; }
 
 		internal static void EndFrame()
