@@ -23,6 +23,17 @@ public class MatchTests : GameTest
 		Assert.Equal(InGameState_Script.InGameState.PLAYING, inGame.state);
 	}
 
+	/// <summary>Kicked off, then the player with input given the ball in open space.</summary>
+	GameObject BallInOpenSpace()
+	{
+		KickOff();
+		Run("wait 2");
+		GameObject player = ball.inputPlayer;
+		player.transform.position = new Vector3(25, 0, -30);
+		ball.owner = player;
+		return player;
+	}
+
 	/// <summary>The ball free at a spot, last touched by the named object.</summary>
 	void BallAt(Vector3 position, string lastTouched)
 	{
@@ -56,11 +67,7 @@ public class MatchTests : GameTest
 	[Fact]
 	public void Steering_sprinting_and_a_held_shot_move_the_player_and_the_ball()
 	{
-		KickOff();
-		Run("wait 2");
-		GameObject player = ball.inputPlayer;
-		player.transform.position = new Vector3(25, 0, -30);
-		ball.owner = player;
+		GameObject player = BallInOpenSpace();
 		Run("wait 0.1");
 		Vector3 start = player.transform.position;
 		Run("axis Horizontal -1", "wait 0.5");
@@ -79,11 +86,7 @@ public class MatchTests : GameTest
 	[Fact]
 	public void A_shot_held_on_the_touch_button_fires_while_another_finger_is_down()
 	{
-		KickOff();
-		Run("wait 2");
-		GameObject player = ball.inputPlayer;
-		player.transform.position = new Vector3(25, 0, -30);
-		ball.owner = player;
+		BallInOpenSpace();
 		Run("touch 730 90 Stationary 100 300 Moved", "wait 0.5");
 		Assert.True(ball.timeShootButtonPressed > 0.4f);
 		Run("touch 100 300 Moved 730 90 Ended", "wait 0.1", "touch none", "wait 0.4");
