@@ -8,8 +8,6 @@ using ChartboostSDK;
 #region GoogleAD Includes
 using GoogleMobileAds;
 using GoogleMobileAds.Api;
-
-using System;
 #endregion
 /// <summary>
 /// Static ad hub for every network. PlayerPrefs "removeAds" equal to 1 suppresses interstitials,
@@ -106,14 +104,12 @@ public class AdNetwork : MonoBehaviour
 	{
 		// The store page is built from PACKAGE_NAME, so changing the package ID also changes the
 		// rate link.
-		string link = "https://play.google.com/store/apps/details?id=" + PACKAGE_NAME + "&hl=en";
-		return link;
+		return "https://play.google.com/store/apps/details?id=" + PACKAGE_NAME + "&hl=en";
 	}
 	
 	public static string moreAppsLink()
 	{
-		string link = MORE_APPS_URL;	
-		return link;	
+		return MORE_APPS_URL;
 	}
 
 	//-------------------------------------------------------------------- Admob Public Function ------------------------------------------
