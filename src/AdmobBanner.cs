@@ -25,12 +25,12 @@ public class AdmobBanner : MonoBehaviour {
 				//tell unity not to destroy this object when loading a newscene
 				
 				if (_instance == null) {
-					GameObject AdmobBanner = new GameObject ("_admobbanner");
+					GameObject bannerObject = new GameObject ("_admobbanner");
 					// Made persistent before the component is added, so Awake sees _instance still
 					// null, keeps this object and creates its banner.
-					DontDestroyOnLoad (AdmobBanner);
+					DontDestroyOnLoad (bannerObject);
 					
-					_instance = AdmobBanner.AddComponent<AdmobBanner> ();
+					_instance = bannerObject.AddComponent<AdmobBanner> ();
 				}
 				
 			}

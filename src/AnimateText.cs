@@ -10,14 +10,14 @@ public class AnimateText : MonoBehaviour {
 
     public Text txt;
     public float alphaValue;
-    private float old_AplhaValue;
+    private float old_AlphaValue;
     private Vector3 old_Position;
     public float moveSpeed = 100f;
 
 	// Use this for initialization
 	void Start () {
         txt = GetComponent<Text>();
-        old_AplhaValue = alphaValue;
+        old_AlphaValue = alphaValue;
         old_Position = transform.position;
 	}
 	
@@ -36,7 +36,7 @@ public class AnimateText : MonoBehaviour {
             alphaValue -= Time.deltaTime;
             txt.color = Color.green;
 
-            if (alphaValue < -0)
+            if (alphaValue < 0)
             {
                 this.gameObject.SetActive(false);
             }
@@ -52,7 +52,7 @@ public class AnimateText : MonoBehaviour {
     /// </summary>
     private void OnDisable()
     {
-        alphaValue = old_AplhaValue;
+        alphaValue = old_AlphaValue;
         transform.position = old_Position;
     }
 }

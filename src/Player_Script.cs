@@ -58,7 +58,7 @@ public class Player_Script : MonoBehaviour {
 		
 		players = GameObject.FindGameObjectsWithTag("PlayerTeam1");
 		oponents = GameObject.FindGameObjectsWithTag("OponentTeam");
-		resetPosition = new Vector3(transform.position.x,transform.position.y,transform.position.z);
+		resetPosition = transform.position;
 		// Home spots sit 20 units ahead of the kickoff spot toward each side's attacking
 		// direction: +z for PlayerTeam1, -z for OponentTeam.
 		if(gameObject.tag == "PlayerTeam1")
@@ -356,7 +356,7 @@ public class Player_Script : MonoBehaviour {
 				if(gameObject.tag == "PlayerTeam1"){
 					foreach(GameObject target_player in players){
 						if(target_player != gameObject){
-							Vector3 targetTransform = transform.InverseTransformPoint(new Vector3(target_player.transform.position.x,target_player.transform.position.y,target_player.transform.position.z));
+							Vector3 targetTransform = transform.InverseTransformPoint(target_player.transform.position);
 							float targetDistance = targetTransform.magnitude;
 							float targetAngleActual = Mathf.Abs(targetTransform.x);
 							if(targetTransform.z > 0 && targetAngleActual < 5 &&  targetDistance < 15 && targetAngleActual < targetAngle){
@@ -368,7 +368,7 @@ public class Player_Script : MonoBehaviour {
 				}else{
 					foreach(GameObject target_player in oponents){
 						if(target_player != gameObject){
-							Vector3 targetTransform = transform.InverseTransformPoint(new Vector3(target_player.transform.position.x,target_player.transform.position.y,target_player.transform.position.z));
+							Vector3 targetTransform = transform.InverseTransformPoint(target_player.transform.position);
 							float targetDistance = targetTransform.magnitude;
 							float targetAngleActual = Mathf.Abs(targetTransform.x);
 							// Opponents score candidates by distance plus sideways offset, within
@@ -401,7 +401,7 @@ public class Player_Script : MonoBehaviour {
 			break;
 		case Player_State.GO_ORIGIN:
 			GetComponent<Animation>().Play("running");
-			Vector3 localTargetOrigin = transform.InverseTransformPoint(new Vector3(initialPosition.x,initialPosition.y,initialPosition.z));
+			Vector3 localTargetOrigin = transform.InverseTransformPoint(initialPosition);
 			inputSteer = localTargetOrigin.x/localTargetOrigin.magnitude;
 			// Straight behind gives zero steer, so a large value forces a turn instead of never
 			// rotating.
@@ -423,7 +423,7 @@ public class Player_Script : MonoBehaviour {
 			
 			float distanceTargetSphere = (transform.position - sphere.transform.position).magnitude;
 			if(actualDistance>maxDistanceFromPosition){
-				Vector3 localTargetReturn = transform.InverseTransformPoint(new Vector3(initialPosition.x,initialPosition.y,initialPosition.z));
+				Vector3 localTargetReturn = transform.InverseTransformPoint(initialPosition);
 				inputSteer = localTargetReturn.x/localTargetReturn.magnitude;
 				if(inputSteer == 0 && localTargetReturn.z<0)
 					inputSteer = 10;
@@ -438,11 +438,11 @@ public class Player_Script : MonoBehaviour {
 				// Aim point is the home spot shifted toward the ball by the leash distance.
 				Vector3 objectivo = initialPosition + direction*maxDistanceFromPosition;
 				
-				Vector3 targetTransform = new Vector3(objectivo.x,objectivo.y,objectivo.z);
+				Vector3 targetTransform = objectivo;
 				if(distanceTargetSphere > 5){
-					targetTransform = transform.InverseTransformPoint(new Vector3(objectivo.x,objectivo.y,objectivo.z));
+					targetTransform = transform.InverseTransformPoint(objectivo);
 				}else if(distanceTargetSphere < 5 && distanceTargetSphere>2){
-					targetTransform = transform.InverseTransformPoint(new Vector3(transform.position.x,transform.position.y,transform.position.z));
+					targetTransform = transform.InverseTransformPoint(transform.position);
 				}else if(distanceTargetSphere<2){
 					
 					GetComponent<Animation>().Play("jump_backwards_bucle");
@@ -457,7 +457,7 @@ public class Player_Script : MonoBehaviour {
 					transform.Rotate(0.0f,inputSteer*initialDisplacement,0.0f);
 				
 				if(targetTransform.magnitude < 1.5f){
-					transform.LookAt(new Vector3(sphere.GetComponent<Transform>().position.x,transform.position.y,sphere.GetComponent<Transform>().position.z));
+					transform.LookAt(new Vector3(sphere.transform.position.x,transform.position.y,sphere.transform.position.z));
 					GetComponent<Animation>().Play("rest");
 					timeToRemove = 0;
 				}else if(timeToRemove > 1){
@@ -470,7 +470,7 @@ public class Player_Script : MonoBehaviour {
 			}
 			break;
 		case Player_State.RESTING:
-			transform.LookAt(new Vector3(sphere.GetComponent<Transform>().position.x,transform.position.y,sphere.GetComponent<Transform>().position.z));
+			transform.LookAt(new Vector3(sphere.transform.position.x,transform.position.y,sphere.transform.position.z));
 			GetComponent<Animation>().Play("rest");
 			break;
 		case Player_State.ONE_STEP_BACK:
@@ -513,7 +513,7 @@ public class Player_Script : MonoBehaviour {
 			
 	}
 	void OnCollisionStay(Collision coll){
-		if(coll.collider.transform.gameObject.tag == "Ball" && !gameObject.GetComponent<Player_Script>().temporallyUnselectable){
+		if(coll.collider.transform.gameObject.tag == "Ball" && !temporallyUnselectable){
 				
 			inGame.lastTouched = gameObject;
 			
@@ -526,7 +526,7 @@ public class Player_Script : MonoBehaviour {
 			// Taken only when the ball is below 0.35 local height, so high balls pass by.
 			if(spherePosition.y<0.35f){
 				coll.rigidbody.rotation = Quaternion.identity;
-				GameObject target = (coll.collider.transform.gameObject);
+				GameObject target = coll.collider.transform.gameObject;
 				target.GetComponent<Sphere>().owner = gameObject;
 				
 				if(gameObject.tag == "OponentTeam"){

@@ -12,11 +12,11 @@ public class Shoot_Script : MonoBehaviour {
 				Touch touch = Input.touches [i];
 				// Stationary means held, which feeds the shot-power timer; Ended releases the
 				// shot.
-				if (touch.phase == TouchPhase.Stationary && GetComponent<GUITexture>().HitTest((Vector3)touch.position)) {
+				if (touch.phase == TouchPhase.Stationary && GetComponent<GUITexture>().HitTest(touch.position)) {
 					sphere.GetComponent<Sphere>().pressiPhoneShootButton = true;
 				}
 				
-				if (touch.phase == TouchPhase.Ended && GetComponent<GUITexture>().HitTest((Vector3)touch.position)) {
+				if (touch.phase == TouchPhase.Ended && GetComponent<GUITexture>().HitTest(touch.position)) {
 					sphere.GetComponent<Sphere>().pressiPhoneShootButtonEnded = true;
 				}
 			}

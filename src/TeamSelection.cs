@@ -94,7 +94,7 @@ public class TeamSelection : MonoBehaviour {
 			{
 			Selected_country_Opponent = national_Flag[current_Team_Index].nameTeam;
 			Debug.Log("visit");
-			Debug.Log(Selected_country_Opponent.ToString() + "...");
+			Debug.Log(Selected_country_Opponent + "...");
 			}
 		}
 		
