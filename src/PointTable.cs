@@ -42,17 +42,17 @@ public class PointTable : MonoBehaviour {
 		if(round == 1 && PlayerPrefs.GetInt("groupStage") == 3)
 			pointToResult();
 		if(round == 1)
-			round_result = PlayerPrefs.GetString("round1").ToString();
+			round_result = PlayerPrefs.GetString("round1");
 		else if(round == 2)
-			round_result = PlayerPrefs.GetString("round2").ToString();
+			round_result = PlayerPrefs.GetString("round2");
 		else if(round == 3)
-			round_result = PlayerPrefs.GetString("round3").ToString();
+			round_result = PlayerPrefs.GetString("round3");
 		else if(round == 4)
-			round_result = PlayerPrefs.GetString("round4").ToString();
+			round_result = PlayerPrefs.GetString("round4");
 		else if(round == 5)
-			round_result = PlayerPrefs.GetString("LocalShortGroup").ToString();
+			round_result = PlayerPrefs.GetString("LocalShortGroup");
 		// Marks the player's own team on the map by turning on its first child.
-		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup").ToString();
+		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup");
 		foreach(ShieldMenu f 	in	map_Flag){
 				if(f.shortGroup.Equals(localShortGroup)){
 					f.gameObject.transform.GetChild(0).gameObject.SetActive(true);
@@ -60,7 +60,7 @@ public class PointTable : MonoBehaviour {
 			}
 		// If the player's code is missing from a non-empty result string, the player is out. An
 		// empty string means no results yet, so play goes on.
-		if(!round_result.Contains(PlayerPrefs.GetString("LocalShortGroup").ToString()) && round_result!=string.Empty)
+		if(!round_result.Contains(PlayerPrefs.GetString("LocalShortGroup")) && round_result!=string.Empty)
 		{
 			
 			Simulate_All();
@@ -105,16 +105,16 @@ public class PointTable : MonoBehaviour {
 	{
 		round = PlayerPrefs.GetInt("round");
 		if(round == 1)
-			round_result = PlayerPrefs.GetString("round1").ToString();
+			round_result = PlayerPrefs.GetString("round1");
 		else if(round == 2)
-			round_result = PlayerPrefs.GetString("round2").ToString();
+			round_result = PlayerPrefs.GetString("round2");
 		else if(round == 3)
-			round_result = PlayerPrefs.GetString("round3").ToString();
+			round_result = PlayerPrefs.GetString("round3");
 		else if(round == 4)
-			round_result = PlayerPrefs.GetString("round4").ToString();
+			round_result = PlayerPrefs.GetString("round4");
 		else if(round == 5)
-			round_result = PlayerPrefs.GetString("LocalShortGroup").ToString();
-		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup").ToString();
+			round_result = PlayerPrefs.GetString("LocalShortGroup");
+		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup");
 		foreach(ShieldMenu f 	in	map_Flag){
 				if(f.shortGroup.Equals(localShortGroup)){
 					f.gameObject.transform.GetChild(0).gameObject.SetActive(true);
@@ -141,7 +141,7 @@ public class PointTable : MonoBehaviour {
 	public	void	Point_Table()
 	{
 		pointTable.SetActive(true);
-		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup").ToString();
+		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup");
 		for(int group=0;group<4;group++)
 		{
 			// The group letter is the first character of the player's code, so "C2" gives rows
@@ -153,7 +153,7 @@ public class PointTable : MonoBehaviour {
 				// one wins. List order in national_Flag decides the match.
 				if(f.shortGroup.Contains(shortGroup)){
 					   pointTable.	transform.GetChild(group).transform.GetChild(0).
-						GetComponent<Text>().text	= 	f.nameTeam.ToString();
+						GetComponent<Text>().text	= 	f.nameTeam;
 					break;
 				}
 			}
@@ -182,11 +182,11 @@ public class PointTable : MonoBehaviour {
 		string	map_Index = string.Empty;
 		int	countIndex= 0;
 		int 	countGroup=0;
-		string	round1 = PlayerPrefs.GetString("round1").ToString();
-		string	round2 = PlayerPrefs.GetString("round2").ToString();
-		string	round3 = PlayerPrefs.GetString("round3").ToString();
-		string	round4 = PlayerPrefs.GetString("round4").ToString();
-		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup").ToString();
+		string	round1 = PlayerPrefs.GetString("round1");
+		string	round2 = PlayerPrefs.GetString("round2");
+		string	round3 = PlayerPrefs.GetString("round3");
+		string	round4 = PlayerPrefs.GetString("round4");
+		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup");
 			// map_Flag is expected in group order, neighbours of the same group next to each
 			// other. The pairing check below reads the next entry and allows at most 32 flags.
 			foreach(ShieldMenu f 	in	map_Flag){
@@ -266,14 +266,14 @@ public class PointTable : MonoBehaviour {
 						}
 						if(map_Index == "right")
 						{
-							flag = Instantiate(	f.gameObject,Map_Right[cIndex].gameObject.transform.parent) as GameObject;
+							flag = Instantiate(	f.gameObject,Map_Right[cIndex].gameObject.transform.parent);
 							flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Right[cIndex].GetComponent<RectTransform>().anchoredPosition;											
 							flag.	GetComponent<RectTransform>().anchorMax			=	Map_Right[cIndex].GetComponent<RectTransform>().anchorMax;											
 							flag.	GetComponent<RectTransform>().anchorMin			=	Map_Right[cIndex].GetComponent<RectTransform>().anchorMin;											
 						}
 						else
 						{
-							flag = Instantiate(	f.gameObject,Map_Left[cIndex].gameObject.transform.parent) as GameObject;
+							flag = Instantiate(	f.gameObject,Map_Left[cIndex].gameObject.transform.parent);
 							flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Left[cIndex].GetComponent<RectTransform>().anchoredPosition;											
 							flag.	GetComponent<RectTransform>().anchorMax			=	Map_Left[cIndex].GetComponent<RectTransform>().anchorMax;											
 							flag.	GetComponent<RectTransform>().anchorMin			=	Map_Left[cIndex].GetComponent<RectTransform>().anchorMin;											
@@ -293,14 +293,14 @@ public class PointTable : MonoBehaviour {
 						}
 						if(map_Index == "right")
 						{
-							flag = Instantiate(	f.gameObject,Map_Right[cIndex+1].gameObject.transform.parent) as GameObject;
+							flag = Instantiate(	f.gameObject,Map_Right[cIndex+1].gameObject.transform.parent);
 							flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Right[cIndex+1].GetComponent<RectTransform>().anchoredPosition;											
 							flag.	GetComponent<RectTransform>().anchorMax			=	Map_Right[cIndex+1].GetComponent<RectTransform>().anchorMax;											
 							flag.	GetComponent<RectTransform>().anchorMin			=	Map_Right[cIndex+1].GetComponent<RectTransform>().anchorMin;											
 						}
 						else
 						{
-							flag = Instantiate(	f.gameObject,Map_Left[cIndex+1].gameObject.transform.parent) as GameObject;
+							flag = Instantiate(	f.gameObject,Map_Left[cIndex+1].gameObject.transform.parent);
 							flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Left[cIndex+1].GetComponent<RectTransform>().anchoredPosition;											
 							flag.	GetComponent<RectTransform>().anchorMax			=	Map_Left[cIndex+1].GetComponent<RectTransform>().anchorMax;											
 							flag.	GetComponent<RectTransform>().anchorMin			=	Map_Left[cIndex+1].GetComponent<RectTransform>().anchorMin;											
@@ -321,14 +321,14 @@ public class PointTable : MonoBehaviour {
 						GameObject flag;
 							if(map_Index == "right")
 							{
-								flag = Instantiate(	f.gameObject,Map_Right[countIndex+2].gameObject.transform.parent) as GameObject;
+								flag = Instantiate(	f.gameObject,Map_Right[countIndex+2].gameObject.transform.parent);
 								flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Right[countIndex+2].GetComponent<RectTransform>().anchoredPosition;											
 								flag.	GetComponent<RectTransform>().anchorMax			=	Map_Right[countIndex+2].GetComponent<RectTransform>().anchorMax;											
 								flag.	GetComponent<RectTransform>().anchorMin			=	Map_Right[countIndex+2].GetComponent<RectTransform>().anchorMin;											
 							}
 							else
 							{
-								flag = Instantiate(	f.gameObject,Map_Left[countIndex+2].gameObject.transform.parent) as GameObject;
+								flag = Instantiate(	f.gameObject,Map_Left[countIndex+2].gameObject.transform.parent);
 								flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Left[countIndex+2].GetComponent<RectTransform>().anchoredPosition;											
 								flag.	GetComponent<RectTransform>().anchorMax			=	Map_Left[countIndex+2].GetComponent<RectTransform>().anchorMax;											
 								flag.	GetComponent<RectTransform>().anchorMin			=	Map_Left[countIndex+2].GetComponent<RectTransform>().anchorMin;											
@@ -347,14 +347,14 @@ public class PointTable : MonoBehaviour {
 						GameObject flag;
 							if(map_Index == "right")
 							{
-								flag = Instantiate(	f.gameObject,Map_Right[countIndex+3].gameObject.transform.parent) as GameObject;
+								flag = Instantiate(	f.gameObject,Map_Right[countIndex+3].gameObject.transform.parent);
 								flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Right[countIndex+3].GetComponent<RectTransform>().anchoredPosition;											
 								flag.	GetComponent<RectTransform>().anchorMax			=	Map_Right[countIndex+3].GetComponent<RectTransform>().anchorMax;											
 								flag.	GetComponent<RectTransform>().anchorMin			=	Map_Right[countIndex+3].GetComponent<RectTransform>().anchorMin;											
 							}
 							else
 							{
-								flag = Instantiate(	f.gameObject,Map_Left[countIndex+3].gameObject.transform.parent) as GameObject;
+								flag = Instantiate(	f.gameObject,Map_Left[countIndex+3].gameObject.transform.parent);
 								flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Left[countIndex+3].GetComponent<RectTransform>().anchoredPosition;											
 								flag.	GetComponent<RectTransform>().anchorMax			=	Map_Left[countIndex+3].GetComponent<RectTransform>().anchorMax;											
 								flag.	GetComponent<RectTransform>().anchorMin			=	Map_Left[countIndex+3].GetComponent<RectTransform>().anchorMin;											
@@ -373,14 +373,14 @@ public class PointTable : MonoBehaviour {
 						GameObject flag;
 							if(map_Index == "right")
 							{
-								flag = Instantiate(	f.gameObject,Map_Right[countIndex+4].gameObject.transform.parent) as GameObject;
+								flag = Instantiate(	f.gameObject,Map_Right[countIndex+4].gameObject.transform.parent);
 								flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Right[countIndex+4].GetComponent<RectTransform>().anchoredPosition;											
 								flag.	GetComponent<RectTransform>().anchorMax			=	Map_Right[countIndex+4].GetComponent<RectTransform>().anchorMax;											
 								flag.	GetComponent<RectTransform>().anchorMin			=	Map_Right[countIndex+4].GetComponent<RectTransform>().anchorMin;											
 							}
 							else
 							{
-								flag = Instantiate(	f.gameObject,Map_Left[countIndex+4].gameObject.transform.parent) as GameObject;
+								flag = Instantiate(	f.gameObject,Map_Left[countIndex+4].gameObject.transform.parent);
 								flag.	GetComponent<RectTransform>().anchoredPosition	=	Map_Left[countIndex+4].GetComponent<RectTransform>().anchoredPosition;											
 								flag.	GetComponent<RectTransform>().anchorMax			=	Map_Left[countIndex+4].GetComponent<RectTransform>().anchorMax;											
 								flag.	GetComponent<RectTransform>().anchorMin			=	Map_Left[countIndex+4].GetComponent<RectTransform>().anchorMin;											
@@ -408,7 +408,7 @@ public class PointTable : MonoBehaviour {
 		foreach(ShieldMenu f 	in	national_Flag){
 			// Contains matching means a code like "A1" also matches inside "A1B2". Group must have
 			// room for every flag that matches.
-			if(round_result.Contains((f.shortGroup).ToString()))
+			if(round_result.Contains(f.shortGroup))
 				{
 				Group[groupCount] = f;
 				groupCount++;
@@ -422,7 +422,7 @@ public class PointTable : MonoBehaviour {
 	}
 	public	void	pointToResult()
 	{
-		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup").ToString();
+		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup");
 		string index = string.Empty;
 		int 	max = 0; int 	max2 = 0;
 		string  team = string.Empty, team2 = string.Empty;
@@ -432,7 +432,7 @@ public class PointTable : MonoBehaviour {
 			string p_point = PlayerPrefs.GetString(shortGroup); 
 			// Character 4 of a team's stats string is read as its points digit, so "21036" gives
 			// 6. It must hold at least five characters.
-			int	z =(int)p_point.ToCharArray()[4] - 48;
+			int	z =p_point.ToCharArray()[4] - 48;
 			if(z > max)
 			{
 				max2 = max; team2 = team;
@@ -469,7 +469,7 @@ public class PointTable : MonoBehaviour {
 				    		// teams, so "10001" becomes "20102".
 				    		if(PlayerPrefs.GetInt("timeUp") == 1)
 				    		{
-					    		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup").ToString();
+					    		string localShortGroup = PlayerPrefs.GetString("LocalShortGroup");
 								string result = string.Empty;int i = 0;
 							    string p_point = PlayerPrefs.GetString(localShortGroup);
 						    	foreach(char point_1 in p_point.ToCharArray())
@@ -487,7 +487,7 @@ public class PointTable : MonoBehaviour {
 				    			}
 						    	PlayerPrefs.SetString(localShortGroup, result);
 						    	
-						    	localShortGroup = PlayerPrefs.GetString("VisitShortGroup").ToString();
+						    	localShortGroup = PlayerPrefs.GetString("VisitShortGroup");
 						    	result = string.Empty; i = 0;
 						    	p_point = PlayerPrefs.GetString(localShortGroup);
 						    	foreach(char point_1 in p_point.ToCharArray())
@@ -505,7 +505,7 @@ public class PointTable : MonoBehaviour {
 				    		}
 				    		else
 				    		{
-				    			string visitShortGroup = PlayerPrefs.GetString("VisitShortGroup").ToString();
+				    			string visitShortGroup = PlayerPrefs.GetString("VisitShortGroup");
 						    	string result = string.Empty; int i = 0;
 						    	string p_point = PlayerPrefs.GetString(visitShortGroup);
 						    	foreach(char point_1 in p_point.ToCharArray())
@@ -524,7 +524,7 @@ public class PointTable : MonoBehaviour {
 				    				i++;
 				    			}
 						    	PlayerPrefs.SetString(visitShortGroup, result);
-						    	visitShortGroup = PlayerPrefs.GetString("LocalShortGroup").ToString();
+						    	visitShortGroup = PlayerPrefs.GetString("LocalShortGroup");
 						    	result = string.Empty; i = 0;
 						    	p_point = PlayerPrefs.GetString(visitShortGroup);
 						    	foreach(char point_1 in p_point.ToCharArray())
@@ -545,7 +545,7 @@ public class PointTable : MonoBehaviour {
 				    	}
 				    	else
 				    	{
-						    	string localShortGroup = PlayerPrefs.GetString("LocalShortGroup").ToString();
+						    	string localShortGroup = PlayerPrefs.GetString("LocalShortGroup");
 						    	string result = string.Empty; int i = 0;
 						    	string p_point = PlayerPrefs.GetString(localShortGroup);
 						    	foreach(char point_1 in p_point.ToCharArray())
@@ -562,7 +562,7 @@ public class PointTable : MonoBehaviour {
 				    			}
 						    	PlayerPrefs.SetString(localShortGroup, result);
 						    	Debug.Log(PlayerPrefs.GetString(localShortGroup));
-						    	localShortGroup = PlayerPrefs.GetString("VisitShortGroup").ToString();
+						    	localShortGroup = PlayerPrefs.GetString("VisitShortGroup");
 						    	result = string.Empty; i = 0;
 						    	p_point = PlayerPrefs.GetString(localShortGroup);
 						    	foreach(char point_1 in p_point.ToCharArray())
@@ -580,11 +580,11 @@ public class PointTable : MonoBehaviour {
 				    	}
 					 	// For each team in the group, a value saved under its code plus "1" (such
 					 	// as "A11") replaces the team's stats when it isn't empty.
-					 	string localShortGroup_1 = PlayerPrefs.GetString("LocalShortGroup").ToString();
+					 	string localShortGroup_1 = PlayerPrefs.GetString("LocalShortGroup");
 					    for(int i=0;i<4;i++)
 					    {
 						    string shortGroup = (localShortGroup_1.ToCharArray()[0]).ToString() + (i+1).ToString();
-						    string shortGroup_changed =  shortGroup.ToString() + 1;
+						    string shortGroup_changed =  shortGroup + 1;
 						    Debug.Log(PlayerPrefs.GetString(shortGroup_changed)+shortGroup_changed);
 						    if(!PlayerPrefs.GetString(shortGroup_changed).Equals(string.Empty))
 						    {
@@ -597,25 +597,25 @@ public class PointTable : MonoBehaviour {
 				        // Group stage not yet started: the winner of this match joins "round1"
 				        // directly.
 				        if(PlayerPrefs.GetString("LevelEnd").Equals("GameOver"))
-					    PlayerPrefs.SetString	("round1",PlayerPrefs.GetString("round1")	+PlayerPrefs.GetString("VisitShortGroup").ToString());
+					    PlayerPrefs.SetString	("round1",PlayerPrefs.GetString("round1")	+PlayerPrefs.GetString("VisitShortGroup"));
 				        else
-						PlayerPrefs.SetString	("round1",PlayerPrefs.GetString("round1")	+PlayerPrefs.GetString("LocalShortGroup").ToString());	
+						PlayerPrefs.SetString	("round1",PlayerPrefs.GetString("round1")	+PlayerPrefs.GetString("LocalShortGroup"));	
 				    }
 					break;
 		    case 2: if(PlayerPrefs.GetString("LevelEnd").Equals("GameOver"))
-					PlayerPrefs.SetString	("round2",PlayerPrefs.GetString("round2")	+PlayerPrefs.GetString("VisitShortGroup").ToString());
+					PlayerPrefs.SetString	("round2",PlayerPrefs.GetString("round2")	+PlayerPrefs.GetString("VisitShortGroup"));
 				    else
-					PlayerPrefs.SetString	("round2",PlayerPrefs.GetString("round2")	+PlayerPrefs.GetString("LocalShortGroup").ToString());
+					PlayerPrefs.SetString	("round2",PlayerPrefs.GetString("round2")	+PlayerPrefs.GetString("LocalShortGroup"));
 					break;
 		    case 3: if(PlayerPrefs.GetString("LevelEnd").Equals("GameOver"))
-					PlayerPrefs.SetString	("round3",PlayerPrefs.GetString("round3")	+PlayerPrefs.GetString("VisitShortGroup").ToString());
+					PlayerPrefs.SetString	("round3",PlayerPrefs.GetString("round3")	+PlayerPrefs.GetString("VisitShortGroup"));
 				    else
-					PlayerPrefs.SetString	("round3",PlayerPrefs.GetString("round3")	+PlayerPrefs.GetString("LocalShortGroup").ToString());
+					PlayerPrefs.SetString	("round3",PlayerPrefs.GetString("round3")	+PlayerPrefs.GetString("LocalShortGroup"));
 					break;
 		    case 4: if(PlayerPrefs.GetString("LevelEnd").Equals("GameOver"))
-					PlayerPrefs.SetString	("round4",PlayerPrefs.GetString("round4")	+PlayerPrefs.GetString("VisitShortGroup").ToString());
+					PlayerPrefs.SetString	("round4",PlayerPrefs.GetString("round4")	+PlayerPrefs.GetString("VisitShortGroup"));
 				    else
-					PlayerPrefs.SetString	("round4",PlayerPrefs.GetString("round4")	+PlayerPrefs.GetString("LocalShortGroup").ToString());
+					PlayerPrefs.SetString	("round4",PlayerPrefs.GetString("round4")	+PlayerPrefs.GetString("LocalShortGroup"));
 					break;
 		    // The final has been played. The winner's flag is shown on the winner panel and the
 		    // tournament is marked as ended.
@@ -624,7 +624,7 @@ public class PointTable : MonoBehaviour {
 						winner_panel.SetActive	(true);
 					    PlayerPrefs.SetString("WorldCup", "End");
 						foreach(ShieldMenu f 	in	national_Flag){
-							if(f.shortGroup.Contains(PlayerPrefs.GetString("VisitShortGroup").ToString())){
+							if(f.shortGroup.Contains(PlayerPrefs.GetString("VisitShortGroup"))){
 								f.gameObject.SetActive(true);
 								break;
 							}
@@ -635,7 +635,7 @@ public class PointTable : MonoBehaviour {
 						winner_panel.SetActive	(true);
 					    PlayerPrefs.SetString("WorldCup", "End");
 						foreach(ShieldMenu f 	in	national_Flag){
-							if(f.shortGroup.Contains(PlayerPrefs.GetString("LocalShortGroup").ToString())){
+							if(f.shortGroup.Contains(PlayerPrefs.GetString("LocalShortGroup"))){
 								f.gameObject.SetActive(true);
 								break;
 							}
