@@ -88,7 +88,7 @@ public class WorldCup_TeamSelection : MonoBehaviour
 
     void Start()
     {
-        string group = PlayerPrefs.GetString("LocalShortGroup").ToString();
+        string group = PlayerPrefs.GetString("LocalShortGroup");
         if (!group.Equals(string.Empty))
         {
             for (int i = 0; i < 4; i++)
@@ -96,9 +96,9 @@ public class WorldCup_TeamSelection : MonoBehaviour
                 // Char plus string concatenates, so a first character 'A' gives "A1" here and
                 // "A11" on the next line: the keys Simulate_Match type 1 writes, cleared for i
                 // from 0 to 3.
-                string roundtemp = group.ToCharArray()[0] + (i + 1).ToString();
-                string roundName = roundtemp + 1;
-                PlayerPrefs.SetString(roundName, string.Empty);
+                string shortGroup = group.ToCharArray()[0] + (i + 1).ToString();
+                string shortGroup_changed = shortGroup + 1;
+                PlayerPrefs.SetString(shortGroup_changed, string.Empty);
             }
         }
 
@@ -258,14 +258,14 @@ public class WorldCup_TeamSelection : MonoBehaviour
             if (!Knockout)
             {
                 string loc = national_Flag[current_Team_Index].shortGroup;
-                string round1 = loc.ToCharArray()[0] + "1";
-                PlayerPrefs.SetString(round1, "00000");
-                string round2 = loc.ToCharArray()[0]+ "2";
-                PlayerPrefs.SetString(round2, "00000");
-                string round3 = loc.ToCharArray()[0]+ "3";
-                PlayerPrefs.SetString(round3, "00000");
-                string round4 = loc.ToCharArray()[0]+ "4";
-                PlayerPrefs.SetString(round4, "00000");
+                string shortGroup1 = loc.ToCharArray()[0] + "1";
+                PlayerPrefs.SetString(shortGroup1, "00000");
+                string shortGroup2 = loc.ToCharArray()[0]+ "2";
+                PlayerPrefs.SetString(shortGroup2, "00000");
+                string shortGroup3 = loc.ToCharArray()[0]+ "3";
+                PlayerPrefs.SetString(shortGroup3, "00000");
+                string shortGroup4 = loc.ToCharArray()[0]+ "4";
+                PlayerPrefs.SetString(shortGroup4, "00000");
                 PlayerPrefs.SetInt("groupStage", 1);
                 groupStage = 1;
             }
@@ -412,106 +412,106 @@ public class WorldCup_TeamSelection : MonoBehaviour
                 break;
 
             case 3:
-                // Round 3 pairs the index-0 teams of neighbouring groups: A with B in group2, C
-                // with D in group1, E with F in group3, and G with H in group4.
-                ShieldMenu[] group2=new ShieldMenu[2];
-                ShieldMenu[] group1=new ShieldMenu[2];
-                ShieldMenu[] group3=new ShieldMenu[2];
-                ShieldMenu[] group4=new ShieldMenu[2];
+                // Round 3 pairs the index-0 teams of neighbouring groups: A with B in groupAB, C
+                // with D in groupCD, E with F in groupEF, and G with H in groupGH.
+                ShieldMenu[] groupAB=new ShieldMenu[2];
+                ShieldMenu[] groupCD=new ShieldMenu[2];
+                ShieldMenu[] groupEF=new ShieldMenu[2];
+                ShieldMenu[] groupGH=new ShieldMenu[2];
 
-                group2[0] = GroupA[0];
-                group2[1] = GroupB[0];
-                group1[0] = GroupC[0];
-                group1[1] = GroupD[0];
-                group3[0] = GroupE[0];
-                group3[1] = GroupF[0];
-                group4[0] = GroupG[0];
-                group4[1] = GroupH[0];
+                groupAB[0] = GroupA[0];
+                groupAB[1] = GroupB[0];
+                groupCD[0] = GroupC[0];
+                groupCD[1] = GroupD[0];
+                groupEF[0] = GroupE[0];
+                groupEF[1] = GroupF[0];
+                groupGH[0] = GroupG[0];
+                groupGH[1] = GroupH[0];
 
                 // With two-team arrays, Random.Range(1, 2) always returns 1, so the opponent is
                 // the other front team of the pair; each other pair sends one winner to "round3".
                 if (Selected_country_Player_Group == "GroupA" || Selected_country_Player_Group == "GroupB")
                 {
-                    Player_Match(group2, 1, group2.Length);
-                    Simulate_Match(group1, 0, group1.Length, "round3", 1, 0);
-                    Simulate_Match(group3, 0, group3.Length, "round3", 1, 0);
-                    Simulate_Match(group4, 0, group4.Length, "round3", 1, 0);
+                    Player_Match(groupAB, 1, groupAB.Length);
+                    Simulate_Match(groupCD, 0, groupCD.Length, "round3", 1, 0);
+                    Simulate_Match(groupEF, 0, groupEF.Length, "round3", 1, 0);
+                    Simulate_Match(groupGH, 0, groupGH.Length, "round3", 1, 0);
 
                 }
                 else if (Selected_country_Player_Group == "GroupC" || Selected_country_Player_Group == "GroupD")
                 {
-                    Player_Match(group1, 1, group1.Length);
-                    Simulate_Match(group2, 0, group2.Length, "round3", 1, 0);
-                    Simulate_Match(group3, 0, group3.Length, "round3", 1, 0);
-                    Simulate_Match(group4, 0, group4.Length, "round3", 1, 0);
+                    Player_Match(groupCD, 1, groupCD.Length);
+                    Simulate_Match(groupAB, 0, groupAB.Length, "round3", 1, 0);
+                    Simulate_Match(groupEF, 0, groupEF.Length, "round3", 1, 0);
+                    Simulate_Match(groupGH, 0, groupGH.Length, "round3", 1, 0);
                 }
                 else if (Selected_country_Player_Group == "GroupE" || Selected_country_Player_Group == "GroupF")
                 {
-                    Player_Match(group3, 1, group3.Length);
-                    Simulate_Match(group2, 0, group2.Length, "round3", 1, 0);
-                    Simulate_Match(group1, 0, group1.Length, "round3", 1, 0);
-                    Simulate_Match(group4, 0, group4.Length, "round3", 1, 0);
+                    Player_Match(groupEF, 1, groupEF.Length);
+                    Simulate_Match(groupAB, 0, groupAB.Length, "round3", 1, 0);
+                    Simulate_Match(groupCD, 0, groupCD.Length, "round3", 1, 0);
+                    Simulate_Match(groupGH, 0, groupGH.Length, "round3", 1, 0);
                 }
                 else if (Selected_country_Player_Group == "GroupG" || Selected_country_Player_Group == "GroupH")
                 {
-                    Player_Match(group4, 1, group4.Length);
-                    Simulate_Match(group2, 0, group2.Length, "round3", 1, 0);
-                    Simulate_Match(group1, 0, group1.Length, "round3", 1, 0);
-                    Simulate_Match(group3, 0, group3.Length, "round3", 1, 0);
+                    Player_Match(groupGH, 1, groupGH.Length);
+                    Simulate_Match(groupAB, 0, groupAB.Length, "round3", 1, 0);
+                    Simulate_Match(groupCD, 0, groupCD.Length, "round3", 1, 0);
+                    Simulate_Match(groupEF, 0, groupEF.Length, "round3", 1, 0);
                 }
 
                 Debug.Log(PlayerPrefs.GetString("round3"));
                 break;
 
             case 4:
-                ShieldMenu[] group01=new ShieldMenu[2];
-                ShieldMenu[] group02=new ShieldMenu[2];
+                ShieldMenu[] groupAToD=new ShieldMenu[2];
+                ShieldMenu[] groupEToH=new ShieldMenu[2];
                 // Round 4 splits into an A to D half and an E to H half, keeping a group's front
                 // team only if its code appears in "round3"; each half array has room for two
                 // entries.
                 string round3 = PlayerPrefs.GetString("round3");
                 int count1=0,count2=0;
                 if(round3.Contains(GroupA[0].shortGroup)){
-                    group01[count1]=GroupA[0];
+                    groupAToD[count1]=GroupA[0];
                     count1++;
                 }
                 if(round3.Contains(GroupB[0].shortGroup)){
-                    group01[count1]=GroupB[0];
+                    groupAToD[count1]=GroupB[0];
                     count1++;
                 }
                 if(round3.Contains(GroupC[0].shortGroup)){
-                    group01[count1]=GroupC[0];
+                    groupAToD[count1]=GroupC[0];
                     count1++;
                 }
                 if(round3.Contains(GroupD[0].shortGroup)){
-                    group01[count1]=GroupD[0];
+                    groupAToD[count1]=GroupD[0];
                     count1++;
                 }
                 if(round3.Contains(GroupE[0].shortGroup)){
-                    group02[count2]=GroupE[0];
+                    groupEToH[count2]=GroupE[0];
                     count2++;
                 }
                 if(round3.Contains(GroupF[0].shortGroup)){
-                    group02[count2]=GroupF[0];
+                    groupEToH[count2]=GroupF[0];
                     count2++;
                 }
                 if(round3.Contains(GroupG[0].shortGroup)){
-                    group02[count2]=GroupG[0];
+                    groupEToH[count2]=GroupG[0];
                     count2++;
                 }
                 if(round3.Contains(GroupH[0].shortGroup)){
-                    group02[count2]=GroupH[0];
+                    groupEToH[count2]=GroupH[0];
                     count2++;
                 }
                 // The player plays in their own half, and the other half's pair sends one winner
                 // to "round4".
                 if(Selected_country_Player_Group == "GroupA" || Selected_country_Player_Group=="GroupB" || Selected_country_Player_Group == "GroupC" || Selected_country_Player_Group=="GroupD" ){
-                    Player_Match(group01,1,group01.Length);
-                    Simulate_Match(group02,0,group02.Length,"round4",1,0);
+                    Player_Match(groupAToD,1,groupAToD.Length);
+                    Simulate_Match(groupEToH,0,groupEToH.Length,"round4",1,0);
                 }
                 else{
-                    Player_Match(group02,1,group02.Length);
-                    Simulate_Match(group01,0,group01.Length,"round4",1,0);
+                    Player_Match(groupEToH,1,groupEToH.Length);
+                    Simulate_Match(groupAToD,0,groupAToD.Length,"round4",1,0);
                 }
                 Debug.Log(PlayerPrefs.GetString("round4"));
                 break;
@@ -561,8 +561,8 @@ public class WorldCup_TeamSelection : MonoBehaviour
         // comes after the player's swap, so lowerR 1 keeps the player out. Example: four teams
         // with range 1 to 4 draws 1, 2 or 3.
         int index_Random = UnityEngine.Random.Range(lowerR, upperR);
-        Selected_country_Opponent = Group[index_Random].name.ToString();
-        PlayerPrefs.SetString("VisitShortGroup", Group[index_Random].shortGroup.ToString());
+        Selected_country_Opponent = Group[index_Random].name;
+        PlayerPrefs.SetString("VisitShortGroup", Group[index_Random].shortGroup);
 
         // Moving the opponent to index 1 keeps indexes 2 and up for the teams that Simulate_Match
         // draws from in the player's group.
@@ -596,7 +596,7 @@ public class WorldCup_TeamSelection : MonoBehaviour
                 {
                     if (round!=2)
                     {
-                        PlayerPrefs.SetString(path, PlayerPrefs.GetString(path) + Group[UnityEngine.Random.Range(lowerR + 2, upperR)].shortGroup.ToString());
+                        PlayerPrefs.SetString(path, PlayerPrefs.GetString(path) + Group[UnityEngine.Random.Range(lowerR + 2, upperR)].shortGroup);
                     }
 
                         
@@ -605,24 +605,23 @@ public class WorldCup_TeamSelection : MonoBehaviour
                 {
                     if (round != 2 && round!=1)
                     {
-                        PlayerPrefs.SetString(path, PlayerPrefs.GetString(path) + Group[UnityEngine.Random.Range(lowerR + 2, upperR)].shortGroup.ToString());
+                        PlayerPrefs.SetString(path, PlayerPrefs.GetString(path) + Group[UnityEngine.Random.Range(lowerR + 2, upperR)].shortGroup);
                     }
                 }
             }
             else
             {
-                PlayerPrefs.SetString(path, PlayerPrefs.GetString(path) + Group[UnityEngine.Random.Range(lowerR, upperR)].shortGroup.ToString());
+                PlayerPrefs.SetString(path, PlayerPrefs.GetString(path) + Group[UnityEngine.Random.Range(lowerR, upperR)].shortGroup);
 
                 // Each further pick is drawn again while its code already occurs anywhere in the
                 // path string, so the codes come out distinct; the loop ends only when such a code
                 // is drawn, so the range must hold at least matches teams not yet listed.
                 for (int i = 1; i < matches; i++)
                 {
-                    string temp = string.Empty;
-                    temp = Group[UnityEngine.Random.Range(lowerR, upperR)].shortGroup.ToString();
+                    string temp = Group[UnityEngine.Random.Range(lowerR, upperR)].shortGroup;
                     while (PlayerPrefs.GetString(path).Contains(temp))
                     {
-                        temp = Group[UnityEngine.Random.Range(lowerR, upperR)].shortGroup.ToString();
+                        temp = Group[UnityEngine.Random.Range(lowerR, upperR)].shortGroup;
                     }
                     PlayerPrefs.SetString(path, PlayerPrefs.GetString(path) + temp);
                 }
@@ -630,87 +629,87 @@ public class WorldCup_TeamSelection : MonoBehaviour
         }
         else if (type == 1)
         {
-            // The team at index01 wins; its record is read from the key equal to its short code,
+            // The team at teamIndex wins; its record is read from the key equal to its short code,
             // and the result goes to that key with 1 appended.
-            int index01 = UnityEngine.Random.Range(lowerR, upperR);
-            string key01 = Group[index01].shortGroup.ToString();
-            string value01 = string.Empty;
-            int index1 = 0;
-            string roundHistory = PlayerPrefs.GetString(key01);
+            int teamIndex = UnityEngine.Random.Range(lowerR, upperR);
+            string key = Group[teamIndex].shortGroup;
+            string record = string.Empty;
+            int position = 0;
+            string roundHistory = PlayerPrefs.GetString(key);
             // Each character is a digit, and subtracting 48 ('0') gives its value. The winner gets
             // +1 at positions 0 and 1 and +3 at position 4, which pointToResult reads as points.
             // Example: "00000" becomes "11003".
             foreach (var item in roundHistory.ToCharArray())
             {
-                    if(index1==0 || index1==1){
-                        value01 += (item - 48 + 1).ToString(); 
-                    }else if(index1==4){
-                        value01 += (item - 48 + 3).ToString(); 
+                    if(position==0 || position==1){
+                        record += (item - 48 + 1).ToString(); 
+                    }else if(position==4){
+                        record += (item - 48 + 3).ToString(); 
 
                     }else
                     {
-                        value01 += item;
+                        record += item;
                     }
-                index1++;
+                position++;
             }
-            key01 = key01.ToString() + 1;
-            PlayerPrefs.SetString(key01, value01);
-            Debug.Log(PlayerPrefs.GetString(key01)+key01);
-            index01++;
+            key = key + 1;
+            PlayerPrefs.SetString(key, record);
+            Debug.Log(PlayerPrefs.GetString(key)+key);
+            teamIndex++;
             
             // Picks the other of indexes 2 and 3: 2 becomes 3, and 3 becomes 4 % 2 + 2 = 2. This
             // relies on the two teams sitting at exactly those indexes.
-            index01 = index01 % 2 + 2;
+            teamIndex = teamIndex % 2 + 2;
 
-            key01 = Group[index01].shortGroup.ToString();
-            value01 = string.Empty;
-            index1 = 0;
-             roundHistory = PlayerPrefs.GetString(key01);
+            key = Group[teamIndex].shortGroup;
+            record = string.Empty;
+            position = 0;
+             roundHistory = PlayerPrefs.GetString(key);
             foreach (var item in roundHistory.ToCharArray())
             {
                 // The second team gets +1 at positions 0 and 3 only, so "00000" becomes "10010".
-                if(index1==0 || index1==3){
-                        value01 += (item - 48 + 1).ToString(); 
+                if(position==0 || position==3){
+                        record += (item - 48 + 1).ToString(); 
                     }else
                     {
-                        value01 += item;
+                        record += item;
                     }
-                index1++;
+                position++;
             }
-            key01 = key01.ToString() + 1;
-            PlayerPrefs.SetString(key01, value01);
-            Debug.Log(PlayerPrefs.GetString(key01) + key01);
+            key = key + 1;
+            PlayerPrefs.SetString(key, record);
+            Debug.Log(PlayerPrefs.GetString(key) + key);
         }
     }
 
     /// <summary>
     /// Reads the string of the round before this.round ("round1" for round 2, up to "round4" for
-    /// round 5) and moves every listed team to the front of its group. The local string shadows the
-    /// round field. Rounds outside 2 to 5, or an empty string, change nothing.
+    /// round 5) and moves every listed team to the front of its group. Rounds outside 2 to 5, or an
+    /// empty string, change nothing.
     /// </summary>
     public void loadPreviousRound()
     {
-        string round = string.Empty;
-        switch (this.round)
+        string previousRound = string.Empty;
+        switch (round)
         {
             case 2:
-                round = PlayerPrefs.GetString("round1");
+                previousRound = PlayerPrefs.GetString("round1");
                 break;
             case 3:
-                round = PlayerPrefs.GetString("round2");
+                previousRound = PlayerPrefs.GetString("round2");
                 break;
             case 4:
-                round = PlayerPrefs.GetString("round3");
+                previousRound = PlayerPrefs.GetString("round3");
                 break;
             case 5:
-                round = PlayerPrefs.GetString("round4");
+                previousRound = PlayerPrefs.GetString("round4");
                 break;
         }
-        if (round != string.Empty)
+        if (previousRound != string.Empty)
         {
             foreach (var item in national_Flag)
             {
-                if (round.Contains(item.shortGroup))
+                if (previousRound.Contains(item.shortGroup))
                 {
                     // Pushing the current front team to index 1 and then pulling the listed team
                     // to 0 leaves a group's two listed teams at 0 and 1, in whatever order they
@@ -784,30 +783,30 @@ public class WorldCup_TeamSelection : MonoBehaviour
     /// </summary>
     public void pointToResult()
     {
-        string group = PlayerPrefs.GetString("LocalShortGroup").ToString();
+        string group = PlayerPrefs.GetString("LocalShortGroup");
         string gameScore=string.Empty;
         int maxPoint=0,max2Point=0;
-        string maxRound="",max2Round="";
+        string maxTeam="",max2Team="";
         for (int i = 0; i < 4; i++)
         {
             // Same key scheme as the seeding in Worldcup: the first character of LocalShortGroup
             // plus 1 to 4.
-            string roundtemp = group.ToCharArray()[0] + (i + 1).ToString();
-            string roundHistory =PlayerPrefs.GetString(roundtemp);
+            string shortGroup = group.ToCharArray()[0] + (i + 1).ToString();
+            string roundHistory =PlayerPrefs.GetString(shortGroup);
             int tempPoint=roundHistory.ToCharArray()[4]-48;
 
             if(tempPoint>maxPoint){
                 max2Point=maxPoint;
-                max2Round=maxRound;
+                max2Team=maxTeam;
                 maxPoint=tempPoint;
-                maxRound=roundtemp;
+                maxTeam=shortGroup;
             }
-            if(tempPoint>max2Point && maxRound!=roundtemp){
+            if(tempPoint>max2Point && maxTeam!=shortGroup){
                 max2Point=tempPoint;
-                max2Round=roundtemp;
+                max2Team=shortGroup;
             }
         }
-        PlayerPrefs.SetString("round1",PlayerPrefs.GetString("round1")+maxRound+max2Round);
+        PlayerPrefs.SetString("round1",PlayerPrefs.GetString("round1")+maxTeam+max2Team);
         Debug.Log(PlayerPrefs.GetString("round1"));
     }
 }
